@@ -6,10 +6,7 @@ using System.Web.Http;
 using System.Web.Mvc;
 
 using Belvidex.Components.Crm.Integration;
-using Belvidex.Components.Crm.Integration.Desktop;
-using Belvidex.Components.Crm.Integration.Models;
 using Belvidex.Components.Crm.Web;
-using Belvidex.Components.Crm.Web.Administration.Actions;
 using Belvidex.Adapters.Platform.Core.CacheReader;
 
 namespace Belvidex.Applications.Crm.Api

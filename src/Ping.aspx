@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Belvidex.Applications.Crm.Api.Ping" %>
