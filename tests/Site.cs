@@ -7,6 +7,7 @@ using System.ServiceModel.Channels;
 using System.Threading;
 using Belvidex.Components.Crm.BusinessObjects.Administration;
 using Belvidex.Components.Crm.Integration;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Belvidex.Applications.Crm.Api.Tests
@@ -58,6 +59,21 @@ namespace Belvidex.Applications.Crm.Api.Tests
         public static string Encrypt(string key)
         {
             return DefaultSettingsBusinessObject.Current.Encrypt(key);
+        }
+
+        /// <summary>
+        /// Calls the REST API with a key in the header unless the key is null, and reads its JSON answer.
+        /// </summary>
+        public static JToken Api(string path, string method = "GET", string key = "api-key")
+        {
+            var client = new WebClient();
+            if (null != key)
+            {
+                client.Headers["BelvidexSecurityKey"] = Encrypt(key);
+            }
+
+            var url = string.Format("http://127.0.0.1:{0}/api/v1.0/{1}", Port, path);
+            return JToken.Parse(method == "GET" ? client.DownloadString(url) : client.UploadString(url, method, string.Empty));
         }
 
         /// <summary>

@@ -171,7 +171,7 @@ namespace Belvidex.Applications.Crm.Api.Controllers
 
                                 if (null != customerParty.partyid)
                                 {
-                                    if (!personIds.ContainsKey(customerParty.partyid.Value))
+                                    if (!personIds.ContainsKey(customerParty.partyid.Value) || personIds[customerParty.partyid.Value].LastChanged < activity.createdon)
                                     {
                                         var lastChanged = DateTime.MinValue;
 
@@ -180,12 +180,12 @@ namespace Belvidex.Applications.Crm.Api.Controllers
                                             lastChanged = activity.createdon.Value;
                                         }
 
-                                        personIds.Add(customerParty.partyid.Value,
+                                        personIds[customerParty.partyid.Value] =
                                             new Model.ChangedMembershipUser
                                             {
                                                 LastChanged = lastChanged,
                                                 Id = customerParty.partyid.Value
-                                            });
+                                            };
                                     }
                                 }
                             }
