@@ -77,6 +77,17 @@ namespace Belvidex.Stubs
             }
         }
 
+        /// <summary>
+        /// Adds a record with a new id, created now.
+        /// </summary>
+        public Guid Create(DynamicEntity entity)
+        {
+            entity.Id = Guid.NewGuid();
+            entity.Attributes["createdon"] = DateTime.Now;
+            Add(entity);
+            return entity.Id;
+        }
+
         private void Add(DynamicEntity entity)
         {
             string primaryField;

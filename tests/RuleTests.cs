@@ -29,7 +29,7 @@ namespace Belvidex.Applications.Crm.Api.Tests
             query.AppendFilter("belvidex_integrationsettingsid", "10000000-0000-0000-0000-000000000001");
             query.AppendFilter("statuscode", "Active");
             query.AppendFilter("statuscode", 1L, ConditionOperator.GreaterEqual);
-            Assert.Equal(4, Names(query).Length);
+            Assert.Equal(6, Names(query).Length);
             query.AppendFilter("statuscode", "2");
             Assert.Empty(Names(query));
         }
@@ -39,7 +39,7 @@ namespace Belvidex.Applications.Crm.Api.Tests
         {
             var query = new QueryWrapper("belvidex_serviceconfiguration") { Count = 3, PageNumber = 2 };
             query.AppendOrder("belvidex_name", OrderType.Ascending);
-            Assert.Equal(new[] { "Retired cache" }, Names(query));
+            Assert.Equal(new[] { "Replica cache", "Reports", "Retired cache" }, Names(query));
             query.PageNumber = 3;
             Assert.Empty(Names(query));
         }

@@ -1,10 +1,12 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Threading;
+using System.Xml.Linq;
 using Belvidex.Components.Crm.BusinessObjects.Administration;
 using Belvidex.Components.Crm.Integration;
 using Newtonsoft.Json.Linq;
@@ -74,6 +76,28 @@ namespace Belvidex.Applications.Crm.Api.Tests
 
             var url = string.Format("http://127.0.0.1:{0}/api/v1.0/{1}", Port, path);
             return JToken.Parse(method == "GET" ? client.DownloadString(url) : client.UploadString(url, method, string.Empty));
+        }
+
+        /// <summary>
+        /// Calls a method of a SOAP web service under Social/HigherLogic with the body's XML and a user agent,
+        /// and gives the method's result; a fault throws its text.
+        /// </summary>
+        public static XElement Soap(string service, string ns, string method, string body, string userAgent = "tests")
+        {
+            var client = new WebClient();
+            client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+            client.Headers["SOAPAction"] = string.Format("\"{0}{1}\"", ns, method);
+            client.Headers["User-Agent"] = userAgent;
+            try
+            {
+                return XElement.Parse(client.UploadString(string.Format("http://127.0.0.1:{0}/Social/HigherLogic/{1}.asmx", Port, service), string.Format(
+                    "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><{0} xmlns=\"{1}\">{2}</{0}></s:Body></s:Envelope>", method, ns, body)))
+                    .Descendants(XName.Get(method + "Result", ns)).Single();
+            }
+            catch (WebException e)
+            {
+                throw new InvalidOperationException(XElement.Load(e.Response.GetResponseStream()).Descendants("faultstring").Single().Value);
+            }
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
     [WebMethod]
     public string GetToken(string password)
     {
-      Security.ValidateSecurityKey("The supplied password is invalid");
+      Security.ValidateSecurityKey(password, "The supplied password is invalid");
 
       if (Context.Request == null)
         throw new SoapException("Invalid Request", SoapException.ClientFaultCode);

@@ -5,7 +5,7 @@ using Belvidex.Stubs;
 namespace Belvidex.Adapters.Platform.Core
 {
     /// <summary>
-    /// The CRM organization that this application works with: its entity metadata and time zone.
+    /// The CRM organization that this application works with: its entity metadata, time zone and new records.
     /// </summary>
     public class PlatformContext
     {
@@ -21,6 +21,11 @@ namespace Belvidex.Adapters.Platform.Core
         public TimeZoneInfo GetTimeZone()
         {
             return CrmOrganization.Current.TimeZone;
+        }
+
+        public Guid Create(DynamicEntity entity)
+        {
+            return CrmOrganization.Current.Create(entity);
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Text;
 using System.Xml.Serialization;
 using Belvidex.Adapters.Platform.Core;
 using Belvidex.Components.Crm.BusinessObjects.Administration.Model;
+using Belvidex.Components.Crm.Integration.Social.HigherLogic;
 
 namespace Belvidex.Components.Crm.BusinessObjects.Administration
 {
@@ -43,6 +44,14 @@ namespace Belvidex.Components.Crm.BusinessObjects.Administration
                 query.AppendFilter(belvidex_serviceconfiguration.Fields.statuscode, 1);
                 return query.Execute<ServiceConfigurationBusinessObject>().Select(config => LoadService(config.Id)).ToList();
             }
+        }
+
+        /// <summary>
+        /// The HigherLogic services of the active service configurations.
+        /// </summary>
+        public IEnumerable<IntegrationService> SystemIntegrationServices
+        {
+            get { return ActiveServices.OfType<IntegrationService>(); }
         }
 
         /// <summary>

@@ -26,8 +26,17 @@ namespace Belvidex.Components.Crm.Web.Authentication
             return AuthenticationCache.Current.RetrieveUsers(username).Any(user => user.Password == password);
         }
 
-        public override MembershipUser GetUser(object providerUserKey, bool userIsOnline) { throw new NotSupportedException(); }
-        public override string GetUserNameByEmail(string email) { throw new NotSupportedException(); }
+        public override MembershipUser GetUser(object providerUserKey, bool userIsOnline)
+        {
+            var user = AuthenticationCache.Current.RetrieveUserById((Guid)providerUserKey);
+            return null == user ? null : new CrmMembershipUser(user);
+        }
+
+        public override string GetUserNameByEmail(string email)
+        {
+            return AuthenticationCache.Current.CurrentCmsUsers.Where(user => user.PrimaryEmailAddress == email).Select(user => user.UserName).FirstOrDefault();
+        }
+
         public override bool ChangePassword(string username, string oldPassword, string newPassword) { throw new NotSupportedException(); }
         public override bool ChangePasswordQuestionAndAnswer(string username, string password, string newPasswordQuestion, string newPasswordAnswer) { throw new NotSupportedException(); }
         public override MembershipUser CreateUser(string username, string password, string email, string passwordQuestion, string passwordAnswer, bool isApproved, object providerUserKey, out MembershipCreateStatus status) { throw new NotSupportedException(); }
