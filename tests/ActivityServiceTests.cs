@@ -8,7 +8,7 @@ namespace Belvidex.Applications.Crm.Api.Tests
     [Collection("site")]
     public class ActivityServiceTests
     {
-        private const string Mary = "70000000-0000-0000-0000-000000000003", Acme = "80000000-0000-0000-0000-000000000001";
+        private const string Sam = "70000000-0000-0000-0000-000000000005", Acme = "80000000-0000-0000-0000-000000000001";
 
         private static string Call(string method, string body, string userAgent = "tests")
         {
@@ -39,14 +39,14 @@ namespace Belvidex.Applications.Crm.Api.Tests
             var token = GetToken("higherlogic-key");
             var ids = new[]
             {
-                Call("CreateActivity", "<securityToken>" + token + "</securityToken><activityRequest><MemberId>" + Mary + "</MemberId><ActivityTypeId>40000000-0000-0000-0000-000000000001</ActivityTypeId>"
+                Call("CreateActivity", "<securityToken>" + token + "</securityToken><activityRequest><MemberId>" + Sam + "</MemberId><ActivityTypeId>40000000-0000-0000-0000-000000000001</ActivityTypeId>"
                     + "<ActivityDate>2026-12-01T10:00:00</ActivityDate><ActivityLink>http://community.example/1</ActivityLink></activityRequest>"),
                 CreateActivityTest(token)
             };
 
             Assert.All(ids, id => Guid.Parse(id));
             var changed = Site.Api("MembershipUser?updatedSince=" + DateTime.Today.ToString("yyyy-MM-dd") + "&pageSize=10&pageIndex=0").Select(c => (string)c["Id"]);
-            Assert.Contains(Mary, changed);
+            Assert.Contains(Sam, changed);
             Assert.Contains(Acme, changed);
         }
 

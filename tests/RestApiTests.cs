@@ -33,7 +33,7 @@ namespace Belvidex.Applications.Crm.Api.Tests
         public void PagesAllUsersOfEveryIdentityDefinitionWithGroupsRolesAndCustomAttributes()
         {
             var first = Site.Api("MembershipUser?pageSize=3&pageIndex=0");
-            Assert.Equal(new[] { "jdoe", "jsmith", "mmajor", "acme" }, Names(first).Concat(Names(Site.Api("MembershipUser?pageSize=3&pageIndex=1"))));
+            Assert.Equal(new[] { "jdoe", "jsmith", "mmajor", "srivers", "acme" }, Names(first).Concat(Names(Site.Api("MembershipUser?pageSize=3&pageIndex=1"))));
             Assert.Equal(new[] { "Members" }, Names(first[0]["UserGroups"], "Name"));
             Assert.Equal(new[] { "Administrators" }, Names(first[0]["UserRoles"], "Name"));
             Assert.Equal("Editor", (string)first[0]["CustomAttributes"]["jobtitle"]);

@@ -112,10 +112,9 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
                             foreach (DynamicEntity customer in engagementActivity.customers)
                             {
                                 ActivityPartyBusinessObject partyEntity = DynamicEntityBusinessObject.Create<ActivityPartyBusinessObject>(customer);
-                                // Only the first activity seen for a party is kept, so LastUpdated
-                                // is the creation date of that activity and not the latest one;
-                                // the order of activities within a page is not set by this query.
-                                if (partyEntity.partyid != null && !changedMembersResult.ContainsKey(partyEntity.partyid.Value))
+                                // A party's entry is replaced by each later activity, so LastUpdated is
+                                // the creation date of its latest one, whatever the order of the pages.
+                                if (partyEntity.partyid != null && (!changedMembersResult.ContainsKey(partyEntity.partyid.Value) || changedMembersResult[partyEntity.partyid.Value].LastUpdated < engagementActivity.createdon))
                                 {
                                     // Falls back to DateTime.MinValue when the activity has no
                                     // creation date, so the member is still reported as changed.
@@ -124,7 +123,7 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
                                     {
                                         updateDate = engagementActivity.createdon.Value;
                                     }
-                                    changedMembersResult.Add(partyEntity.partyid.Value, new ChangedMember() { LastUpdated = updateDate, MemberKey = partyEntity.partyid.Value.ToString() });
+                                    changedMembersResult[partyEntity.partyid.Value] = new ChangedMember() { LastUpdated = updateDate, MemberKey = partyEntity.partyid.Value.ToString() };
                                 }
                             }
                         }

@@ -33,7 +33,7 @@ namespace Belvidex.Components.Crm.BusinessObjects
         /// <summary>
         /// The attribute's value, or null when the record has none of that type.
         /// </summary>
-        protected T? Value<T>(string attributeName) where T : struct
+        public T? Value<T>(string attributeName) where T : struct
         {
             object value;
             return CrmEntity.Attributes.TryGetValue(attributeName, out value) && value is T ? (T)value : (T?)null;
@@ -42,7 +42,7 @@ namespace Belvidex.Components.Crm.BusinessObjects
         /// <summary>
         /// The attribute's display value, else its value as text.
         /// </summary>
-        protected string Text(string attributeName)
+        public string Text(string attributeName)
         {
             string display;
             object value;

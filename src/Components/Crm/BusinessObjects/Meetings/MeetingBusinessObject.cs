@@ -1,0 +1,28 @@
+using System;
+using Belvidex.Components.Crm.BusinessObjects.Events;
+
+namespace Belvidex.Components.Crm.BusinessObjects.Meetings
+{
+    public class MeetingBusinessObject : EventBusinessObject
+    {
+        public new const string CrmEntityTypeName = "belvidex_meeting";
+
+        public DateTime? belvidex_registrationenddate
+        {
+            get { return Value<DateTime>("belvidex_registrationenddate"); }
+        }
+    }
+
+    public class MeetingRegistrationBusinessObject : DynamicEntityBusinessObject
+    {
+        public Guid? belvidex_contactid
+        {
+            get { return Value<Guid>(Model.belvidex_meetingregistration.Fields.belvidex_contactid); }
+        }
+
+        public DateTime? createdon
+        {
+            get { return Value<DateTime>(Model.belvidex_meetingregistration.Fields.CreatedOn); }
+        }
+    }
+}

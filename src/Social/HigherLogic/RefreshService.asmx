@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="Belvidex.Applications.Crm.Api.Social.HigherLogic.RefreshService" %>
