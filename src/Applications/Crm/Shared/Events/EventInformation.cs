@@ -53,10 +53,7 @@ namespace Belvidex.Applications.Crm.Shared.Events
         /// <summary>
         /// The location's address, or null when the record has none.
         /// </summary>
-        public Address LocationAddress
-        {
-            get { return Event.CrmEntity.Attributes.ContainsKey("address1_line1") ? new Address(Event.CrmEntity, "address1", "Location") : null; }
-        }
+        public Address LocationAddress { get; private set; }
 
         public static IEnumerable<EventInformation> RetrieveCurrentEventInformation()
         {
@@ -88,7 +85,11 @@ namespace Belvidex.Applications.Crm.Shared.Events
         {
             var query = new QueryWrapper(entityName);
             query.AppendFilter(field, value, op);
-            return query.Execute<TEvent>().Select(e => new T { Event = e }).ToList();
+            return query.Execute<TEvent>().Select(e => new T
+            {
+                Event = e,
+                LocationAddress = e.CrmEntity.Attributes.ContainsKey("address1_line1") ? new Address(e.CrmEntity, "address1", "Location") : null
+            }).ToList();
         }
     }
 }

@@ -42,7 +42,7 @@ namespace Belvidex.Components.Crm.BusinessObjects.Administration
                 var query = new QueryWrapper(ServiceConfigurationBusinessObject.CrmEntityTypeName);
                 query.AppendFilter(belvidex_serviceconfiguration.Fields.belvidex_integrationsettingsid, Id);
                 query.AppendFilter(belvidex_serviceconfiguration.Fields.statuscode, 1);
-                return query.Execute<ServiceConfigurationBusinessObject>().Select(config => LoadService(config.Id)).ToList();
+                return query.Execute<ServiceConfigurationBusinessObject>().Select(LoadService).ToList();
             }
         }
 
@@ -84,8 +84,11 @@ namespace Belvidex.Components.Crm.BusinessObjects.Administration
         {
             var query = new QueryWrapper(ServiceConfigurationBusinessObject.CrmEntityTypeName);
             query.AppendFilter(belvidex_serviceconfiguration.Fields.belvidex_serviceconfigurationid, configId);
-            var config = query.ExecuteFirstOrNull<ServiceConfigurationBusinessObject>();
+            return LoadService(query.ExecuteFirstOrNull<ServiceConfigurationBusinessObject>());
+        }
 
+        private static object LoadService(ServiceConfigurationBusinessObject config)
+        {
             return new XmlSerializer(Type.GetType(config.belvidex_servicetype, true)).Deserialize(new StringReader(config.belvidex_settings));
         }
 

@@ -1,3 +1,5 @@
+using System;
+
 namespace Belvidex.Components.Crm.BusinessObjects.ContentManagement
 {
     /// <summary>
@@ -35,14 +37,14 @@ namespace Belvidex.Components.Crm.BusinessObjects.ContentManagement
     {
         public const string CrmEntityTypeName = "belvidex_cmsuserrolemembership";
 
-        public System.Guid? belvidex_userid
+        public Guid? belvidex_userid
         {
-            get { return Value<System.Guid>("belvidex_userid"); }
+            get { return Value<Guid>("belvidex_userid"); }
         }
 
-        public System.Guid? belvidex_cmsuserroleid
+        public Guid? belvidex_cmsuserroleid
         {
-            get { return Value<System.Guid>("belvidex_cmsuserroleid"); }
+            get { return Value<Guid>("belvidex_cmsuserroleid"); }
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using Belvidex.Components.Crm.BusinessObjects.Events;
 
 namespace Belvidex.Components.Crm.BusinessObjects.Education
@@ -13,16 +12,7 @@ namespace Belvidex.Components.Crm.BusinessObjects.Education
         }
     }
 
-    public class ClassRegistrationBusinessObject : DynamicEntityBusinessObject
+    public class ClassRegistrationBusinessObject : EventRegistrationBusinessObject
     {
-        public Guid? belvidex_contactid
-        {
-            get { return Value<Guid>(Model.belvidex_classregistration.Fields.belvidex_contactid); }
-        }
-
-        public DateTime? createdon
-        {
-            get { return Value<DateTime>(Model.belvidex_classregistration.Fields.CreatedOn); }
-        }
     }
 }

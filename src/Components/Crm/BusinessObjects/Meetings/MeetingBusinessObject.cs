@@ -13,16 +13,7 @@ namespace Belvidex.Components.Crm.BusinessObjects.Meetings
         }
     }
 
-    public class MeetingRegistrationBusinessObject : DynamicEntityBusinessObject
+    public class MeetingRegistrationBusinessObject : EventRegistrationBusinessObject
     {
-        public Guid? belvidex_contactid
-        {
-            get { return Value<Guid>(Model.belvidex_meetingregistration.Fields.belvidex_contactid); }
-        }
-
-        public DateTime? createdon
-        {
-            get { return Value<DateTime>(Model.belvidex_meetingregistration.Fields.CreatedOn); }
-        }
     }
 }
