@@ -56,6 +56,7 @@ namespace Belvidex.Applications.Crm.Api.Tests
                 Assert.ThrowsAny<FaultException>(() => Countries(Site.Port, key));
                 Assert.ThrowsAny<FaultException>(() => Site.Cache(key, s => { s.RemoveCacheItem(Country("1", null)); return 0; }));
                 Assert.ThrowsAny<FaultException>(() => Site.Cache(key, s => { s.UpdateCacheItem(Country("2", "Kanada")); return 0; }));
+                Assert.ThrowsAny<FaultException>(() => Site.Cache(key, s => { s.Prime(); return 0; }));
             }
 
             Assert.Equal(new[] { "United States", "Canada", "Mexico" }, Countries());

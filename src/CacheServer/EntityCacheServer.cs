@@ -168,6 +168,8 @@ namespace Belvidex.Applications.Crm.Api.CacheServer
 
 		public void Prime()
 		{
+			Security.ValidateSecurityKey("The supplied securityKey is invalid");
+
 			DynamicEntityCacheSpecification.PreCache();
 		}
 	}
