@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
@@ -21,7 +22,7 @@ namespace Belvidex.Applications.Crm.Api
     /// Caching for the ApiServices to avoid the db retrieval for every iteration fire.
     /// Very lightweight as it should only contain the amount of ApiServices enabled for this server.
     /// </summary>
-    private static Dictionary<string, ApiService> apiServices = new Dictionary<string, ApiService>();
+    private static ConcurrentDictionary<string, ApiService> apiServices = new ConcurrentDictionary<string, ApiService>();
 
     /// <summary>
     /// Ensures the request has the correct security key that matches a configured ApiService and that the path 
@@ -113,7 +114,7 @@ namespace Belvidex.Applications.Crm.Api
 
               if (service != null && service.SecurityKey == decryptedSecurityToken)
               {
-                apiServices.Add(decryptedSecurityToken, service);
+                apiServices.TryAdd(decryptedSecurityToken, service);
                 break;
               }
             }
