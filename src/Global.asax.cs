@@ -50,14 +50,16 @@ namespace Belvidex.Applications.Crm.Api
     /// </summary>
     protected void Application_End(object sender, EventArgs e)
     {
-      var client = new System.Net.WebClient();
-      var webAddress = "Ping.aspx";
-      var baseUrl = Application["baseUrl"] as string;
-
-      if (!string.IsNullOrEmpty(baseUrl))
+      using (var client = new System.Net.WebClient())
       {
-        webAddress = baseUrl + "/" + webAddress;
-        client.DownloadString(webAddress);
+        var webAddress = "Ping.aspx";
+        var baseUrl = Application["baseUrl"] as string;
+
+        if (!string.IsNullOrEmpty(baseUrl))
+        {
+          webAddress = baseUrl + "/" + webAddress;
+          client.DownloadString(webAddress);
+        }
       }
     }
 	}

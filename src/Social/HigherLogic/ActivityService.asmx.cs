@@ -89,6 +89,9 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
         throw new SoapException("Invalid or Expired Token Supplied", SoapException.ClientFaultCode);
 
       CrmMembershipUser loggedInUser = Providers.MembershipProvider.GetUser(new Guid(activityRequest.MemberId), false) as CrmMembershipUser;
+      if (loggedInUser == null)
+        throw new SoapException("Invalid Member", SoapException.ClientFaultCode);
+
       CreateActivityNotification notification = new CreateActivityNotification();
       notification.ActivityDate = activityRequest.ActivityDate;
       notification.ActivityLink = activityRequest.ActivityLink;
