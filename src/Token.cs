@@ -114,5 +114,21 @@ namespace Belvidex.Applications.Crm.Api
 
       return DefaultSettingsBusinessObject.Current.Encrypt(token.Serialize());
     }
+
+    // A member's token: the member key in Pass, valid until its expiration.
+    public static string CreateMemberToken(string memberKey)
+    {
+      Token token = new Token() { Pass = memberKey, Expiration = DateTime.Now.AddMinutes(TOKEN_EXPIRATION_MINUTES) };
+
+      return DefaultSettingsBusinessObject.Current.Encrypt(token.Serialize());
+    }
+
+    // Gives the member key of a member's token, or an empty string once it has expired.
+    public static string ValidateMemberToken(string tokenString)
+    {
+      Token token = Token.Deserialize(DefaultSettingsBusinessObject.Current.Decrypt(tokenString));
+
+      return token.Expiration > DateTime.Now ? token.Pass : string.Empty;
+    }
   }
 }

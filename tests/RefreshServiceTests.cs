@@ -63,6 +63,7 @@ namespace Belvidex.Applications.Crm.Api.Tests
             Assert.Equal(new[] { "true", "Acme Corporation" }, new[] { "IsOrganization", "OrganizationName" }.Select(n => Values(acme, n).Single()));
             Assert.Empty(Values(acme, "FirstName"));
             Assert.Equal(John, Call("GetMemberKeyUsingEmail", "<emailAddress>jsmith@example.org</emailAddress>").Value);
+            Assert.Equal("", Call("GetMemberKeyUsingEmail", "<emailAddress>nobody@example.org</emailAddress>").Value);
         }
 
         [Fact]
@@ -87,7 +88,10 @@ namespace Belvidex.Applications.Crm.Api.Tests
             Assert.InRange(DateTime.Parse(Call("GetServerTime").Value), DateTime.Now.AddMinutes(-5), DateTime.Now.AddMinutes(5));
             var token = Call("IssueAuthenticationToken", "<memberKey>" + Jane + "</memberKey>").Value;
             Assert.Equal(Jane, Call("ValidateAuthenticationToken", "<token>" + token + "</token>").Value);
-            Assert.Equal("", Call("ValidateAuthenticationToken", "<token>" + Site.Encrypt(Guid.NewGuid().ToString()) + "</token>").Value);
+            foreach (var refused in new[] { Guid.NewGuid().ToString(), Jane, new Token { Pass = Jane, Expiration = DateTime.Now }.Serialize() })
+            {
+                Assert.Equal("", Call("ValidateAuthenticationToken", "<token>" + Site.Encrypt(refused) + "</token>").Value);
+            }
             Assert.Equal("", Call("IssueAuthenticationToken", "<memberKey>" + Guid.NewGuid() + "</memberKey>").Value);
         }
 

@@ -26,6 +26,7 @@ namespace Belvidex.Applications.Crm.Api.Tests
             var token = (string)Site.Api("Authentication?membershipUserId=" + Jane);
             Assert.Equal(Jane, (string)Site.Api("Authentication?token=" + Uri.EscapeDataString(token), "POST"));
             Assert.Equal(Guid.Empty.ToString(), (string)Site.Api("Authentication?token=" + Uri.EscapeDataString(Site.Encrypt("not a user")), "POST"));
+            Assert.Equal(Guid.Empty.ToString(), (string)Site.Api("Authentication?token=" + Uri.EscapeDataString(Site.Encrypt(Jane)), "POST"));
             Assert.Equal("", (string)Site.Api("Authentication?membershipUserId=" + Guid.NewGuid()));
         }
 
@@ -58,6 +59,7 @@ namespace Belvidex.Applications.Crm.Api.Tests
             Assert.Equal(new DateTime(2026, 2, 1, 10, 0, 0), changed[John]);
             Assert.False(changed.ContainsKey("70000000-0000-0000-0000-000000000003"));
             Assert.Empty(Site.Api("MembershipUser?updatedSince=2026-02-01&pageSize=10&pageIndex=0", "GET", "reports-key"));
+            Assert.Equal(new[] { John }, Names(Site.Api("MembershipUser?updatedSince=2026-02-01&pageSize=1&pageIndex=1"), "Id"));
         }
 
         [Fact]

@@ -31,7 +31,7 @@ namespace Belvidex.Applications.Crm.Api.Controllers
         {
             var service = Security.ValidateSecurityKey("The supplied securityKey is invalid");
 
-            return GetUser(membershipUserId) != null ? DefaultSettingsBusinessObject.Current.Encrypt(membershipUserId.ToString()) : string.Empty;
+            return GetUser(membershipUserId) != null ? Token.CreateMemberToken(membershipUserId.ToString()) : string.Empty;
         }
 
         public virtual Guid ValidateToken(string token)
@@ -40,7 +40,7 @@ namespace Belvidex.Applications.Crm.Api.Controllers
 
             try
             {
-                var decryptedToken = DefaultSettingsBusinessObject.Current.Decrypt(token);
+                var decryptedToken = Token.ValidateMemberToken(token);
                 Guid decryptedMembershipUserId;
                 if (Guid.TryParse(decryptedToken, out decryptedMembershipUserId))
                 {
@@ -140,7 +140,7 @@ namespace Belvidex.Applications.Crm.Api.Controllers
 
 			if (!string.IsNullOrEmpty(service.ChangedMemberActivityTypeNames))
 			{
-				var changedMemberActivityTypeNames = service.ChangedMemberActivityTypeNames.Split(',');
+				var changedMemberActivityTypeNames = service.ChangedMemberActivityTypeNames.Split(',').Select(n => n.Trim());
 
 				var activityTypesQuery = new QueryWrapper("belvidex_engagementactivitytype");
 				activityTypesQuery.AppendFilters("belvidex_name", changedMemberActivityTypeNames.ToList(), ConditionOperator.In, LogicalOperator.And);
@@ -197,7 +197,7 @@ namespace Belvidex.Applications.Crm.Api.Controllers
                 }
             }
 
-			return personIds.Values.ToArray();
+			return personIds.Values.Skip(pageSize * pageIndex).Take(pageSize).ToArray();
         }
     }
 

@@ -79,9 +79,8 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
             // When it is empty, no activity is queried and the method returns an empty array.
             if (!string.IsNullOrEmpty(integrationRecord.ChangedMemberActivityTypeNames))
             {
-                // The names are split on commas only and not trimmed, so a value with spaces after
-                // its commas does not match the names as stored.
-                string[] types = integrationRecord.ChangedMemberActivityTypeNames.Split(',');
+                // The names are split on commas and trimmed, so spaces after the commas are allowed.
+                string[] types = integrationRecord.ChangedMemberActivityTypeNames.Split(',').Select(t => t.Trim()).ToArray();
 
                 QueryWrapper activityTypeQuery = new QueryWrapper(EngagementActivityTypeBusinessObject.CrmEntityTypeName);
                 activityTypeQuery.AppendFilters("belvidex_name", types.ToList(), ConditionOperator.Equal, LogicalOperator.And);
@@ -147,8 +146,12 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
             // not used.
             Guid groupId = new Guid(groupKey);
             // The group is looked up among the active community groups only; a key that belongs to
-            // a security role, or to no group, leaves group null and the next line throws.
+            // a security role, or to no group, gives an empty array.
             CmsUserRoleBusinessObject group = Groups.FirstOrDefault(g => g.Id == groupId);
+            if (group == null)
+            {
+                return result.ToArray();
+            }
             string groupName = group.belvidex_name_displayvalue;
             // The role provider works by name, so the group's display name has to match the role
             // name the provider knows.
@@ -334,9 +337,10 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
             Security.ValidateSecurityKey(securityKey, "The supplied securityKey is invalid");
 
             // If no user has this email, or no cached user matches the name, GetUser returns null
-            // and the next line throws.
+            // and the key is an empty string.
             var userName = Providers.MembershipProvider.GetUserNameByEmail(emailAddress);
-            return GetUser(userName).Id.ToString();
+            CmsUserBusinessObject user = GetUser(userName);
+            return user != null ? user.Id.ToString() : string.Empty;
         }
 
         [WebMethod]
@@ -346,9 +350,14 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
 
             List<GroupMember> result = new List<GroupMember>();
             Guid groupId = new Guid(groupKey);
-            // The role is looked up among active security roles only; an unknown groupKey makes
-            // FirstOrDefault return null and this line throws. groupType is not used.
-            string groupName = Roles.FirstOrDefault((CmsUserRoleBusinessObject r) => r.Id == groupId).belvidex_name_displayvalue;
+            // The role is looked up among active security roles only; an unknown groupKey gives an
+            // empty array. groupType is not used.
+            CmsUserRoleBusinessObject role = Roles.FirstOrDefault((CmsUserRoleBusinessObject r) => r.Id == groupId);
+            if (role == null)
+            {
+                return result.ToArray();
+            }
+            string groupName = role.belvidex_name_displayvalue;
             string[] users = Providers.RoleProvider.GetUsersInRole(groupName);
             foreach (string user in users)
             {
@@ -403,12 +412,12 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
             Guid memberId;
             string result = string.Empty;
 
-            // The token is simply the member key encrypted with the same settings object that
-            // decrypts security keys, so it carries no expiry.
+            // The token is the member key and an expiry, encrypted with the same settings object
+            // that decrypts security keys.
             if (Guid.TryParse(memberKey, out memberId) && GetUser(memberId) != null)
             {
                 // Returns an empty string when the key is not a Guid or no user has that Id.
-                result = DefaultSettingsBusinessObject.Current.Encrypt(memberKey);
+                result = Token.CreateMemberToken(memberKey);
             }
             return result;
         }
@@ -419,10 +428,10 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
             Security.ValidateSecurityKey(securityKey, "The supplied securityKey is invalid");
 
             // Any failure while decrypting, such as a token that was not issued here, is swallowed
-            // and gives an empty string.
+            // and gives an empty string, as does an expired token.
             try
             {
-                string memberKey = DefaultSettingsBusinessObject.Current.Decrypt(token);
+                string memberKey = Token.ValidateMemberToken(token);
                 Guid memberId;
                 if (Guid.TryParse(memberKey, out memberId) && GetUser(memberId) != null)
                 {
