@@ -138,7 +138,7 @@ namespace Belvidex.Applications.Crm.Api.Controllers
 			var personIds = new Dictionary<Guid, Model.ChangedMembershipUser>();
 			List<Guid> typeIds = null;
 
-			if (!string.IsNullOrEmpty(service.ChangedMemberActivityTypeNames))
+			if (null != service && !string.IsNullOrEmpty(service.ChangedMemberActivityTypeNames))
 			{
 				var changedMemberActivityTypeNames = service.ChangedMemberActivityTypeNames.Split(',').Select(n => n.Trim());
 
