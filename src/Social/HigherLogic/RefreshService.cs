@@ -372,7 +372,7 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
                     MemberKey = websiteUser.Id.ToString(),
                     SinceDate = DateTime.MinValue, // Website User doesn't give us this information
                     StartDate = DateTime.MinValue, // Website User doesn't give us this information
-                    MemberRole = Roles.FirstOrDefault(r => r.Id == groupId).belvidex_description_displayvalue
+                    MemberRole = role.belvidex_description_displayvalue
                 });
             }
             return result.ToArray();
