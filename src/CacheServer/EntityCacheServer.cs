@@ -58,12 +58,11 @@ namespace Belvidex.Applications.Crm.Api.CacheServer
 
 				foreach (var client in clients)
 				{
-					var unit = (EntityCacheClientService)client;
 					try
 					{
 						Trace.Current.LogMessage(string.Format("Removing Cache Item: {0}", entity.PrimaryFieldValue));
-						Trace.Current.LogMessage(string.Format("Removing Cache Item from Host: {0} {1}", entity.PrimaryFieldValue, unit.HostAddress));
-						unit.RemoveCacheItem(entity);
+						Trace.Current.LogMessage(string.Format("Removing Cache Item from Host: {0} {1}", entity.PrimaryFieldValue, client.HostAddress));
+						client.RemoveCacheItem(entity);
 					}
 					catch (Exception ex)
 					{
@@ -106,12 +105,11 @@ namespace Belvidex.Applications.Crm.Api.CacheServer
 					var clients = EntityCacheClientService.All;
 					foreach (var client in clients)
 					{
-						var unit = (EntityCacheClientService)client;
 						try
 						{
 							Trace.Current.LogMessage(string.Format("Updating Cache Item: {0}", entity.PrimaryFieldValue));
-							Trace.Current.LogMessage(string.Format("Updating Cache Item on Host: {0} {1}", entity.PrimaryFieldValue, unit.HostAddress));
-							unit.UpdateCacheItem(entity);
+							Trace.Current.LogMessage(string.Format("Updating Cache Item on Host: {0} {1}", entity.PrimaryFieldValue, client.HostAddress));
+							client.UpdateCacheItem(entity);
 						}
 						catch (Exception ex)
 						{
