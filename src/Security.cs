@@ -104,7 +104,7 @@ namespace Belvidex.Applications.Crm.Api
           {
             // Retrieve the Integration and its IntegrationServices
             QueryWrapper query =
-              new QueryWrapper("belvidex_serviceconfiguration", default(DataRequestExecutionOption));
+              new QueryWrapper("belvidex_serviceconfiguration", DataRequestExecutionOption.Standard);
             query.AppendFilter("belvidex_integrationsettingsid", DefaultSettingsBusinessObject.Current.Id);
             query.AppendFilter("statuscode", 1);
 

@@ -104,7 +104,7 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
       {
         if (service.Enabled)
         {
-          activityId = (service.HandleTriggeredIntegration((ExternalTriggeredIntegrationNotification)notification) as CreateActivityResponse).ActivityId;
+          activityId = (service.HandleTriggeredIntegration(notification) as CreateActivityResponse).ActivityId;
         }
       }
 

@@ -72,7 +72,7 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
             // The incoming key is decrypted and matched against the stored SecurityKey of each
             // integration service record; the first match supplies this caller's activity type
             // list. If no record matches, integrationRecord is null and the next line throws.
-            IntegrationService integrationRecord = DefaultSettingsBusinessObject.Current.SystemIntegrationServices.Where(i => i is IntegrationService && ((IntegrationService)i).SecurityKey == securityKeyValue).FirstOrDefault() as IntegrationService;
+            IntegrationService integrationRecord = DefaultSettingsBusinessObject.Current.SystemIntegrationServices.Where(i => i.SecurityKey == securityKeyValue).FirstOrDefault();
 
             List<Guid> engagementActivityTypes = null;
             // ChangedMemberActivityTypeNames is a comma separated list of activity type names.
@@ -165,7 +165,7 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
                     DateTime endDate = DateTime.MinValue; // Website User doesn't give us this information
                     // With startDate fixed at MinValue, sinceDate is the user's creation date
                     // whenever one is set, else MinValue.
-                    DateTime sinceDate = websiteUser.CreatedDate != null && websiteUser.CreatedDate.Value > startDate ? (DateTime)websiteUser.CreatedDate.Value : startDate;
+                    DateTime sinceDate = websiteUser.CreatedDate != null && websiteUser.CreatedDate.Value > startDate ? websiteUser.CreatedDate.Value : startDate;
                     result.Add(new GroupMember()
                     {
                         EndDate = endDate,
@@ -352,7 +352,7 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
             Guid groupId = new Guid(groupKey);
             // The role is looked up among active security roles only; an unknown groupKey gives an
             // empty array. groupType is not used.
-            CmsUserRoleBusinessObject role = Roles.FirstOrDefault((CmsUserRoleBusinessObject r) => r.Id == groupId);
+            CmsUserRoleBusinessObject role = Roles.FirstOrDefault(r => r.Id == groupId);
             if (role == null)
             {
                 return result.ToArray();
@@ -478,20 +478,20 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
                     DateTime endDate = DateTime.MinValue;
                     // A group key may belong to a community group or to a security role, so both
                     // lists are checked; if neither has it, memberRole stays empty.
-                    if (Groups.FirstOrDefault((CmsUserRoleBusinessObject r) => r.Id == groupId) != null)
+                    if (Groups.FirstOrDefault(r => r.Id == groupId) != null)
                     {
-                        memberRole = Groups.FirstOrDefault((CmsUserRoleBusinessObject r) => r.Id == groupId).belvidex_description_displayvalue;
+                        memberRole = Groups.FirstOrDefault(r => r.Id == groupId).belvidex_description_displayvalue;
                     }
-                    else if (Roles.FirstOrDefault((CmsUserRoleBusinessObject r) => r.Id == groupId) != null)
+                    else if (Roles.FirstOrDefault(r => r.Id == groupId) != null)
                     {
-                        memberRole = Roles.FirstOrDefault((CmsUserRoleBusinessObject r) => r.Id == groupId).belvidex_description_displayvalue;
+                        memberRole = Roles.FirstOrDefault(r => r.Id == groupId).belvidex_description_displayvalue;
                         startDate = DateTime.MinValue; // We don't have this info in the site context
                         endDate = DateTime.MinValue; // We don't have this info in the site context
                     }
 
                     // sinceDate is the user's creation date when set, otherwise MinValue, because
                     // startDate is always MinValue here.
-                    DateTime sinceDate = user.CreatedDate != null && user.CreatedDate.Value > startDate ? (DateTime)user.CreatedDate.Value : startDate;
+                    DateTime sinceDate = user.CreatedDate != null && user.CreatedDate.Value > startDate ? user.CreatedDate.Value : startDate;
                     result.Add(new MemberGroup()
                     {
                         EndDate = endDate,
@@ -612,11 +612,11 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
                 AddressLine3 = address.Line3,
                 AddressType = address.AddressTypeName,
                 City = address.City,
-                Country = address.Country != null ? ((belvidex_country)address.Country).belvidex_isoalpha3code_displayvalue : string.Empty,
+                Country = address.Country != null ? address.Country.belvidex_isoalpha3code_displayvalue : string.Empty,
                 IsPreferredMail = mailing,
                 IsPreferredBill = !mailing,
                 PostalCode = address.PostalCode,
-                StateProvince = address.StateProvince != null ? ((belvidex_stateprovince)address.StateProvince).belvidex_abbreviation : string.Empty
+                StateProvince = address.StateProvince != null ? address.StateProvince.belvidex_abbreviation : string.Empty
             };
             return result;
         }
@@ -659,11 +659,11 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
                     result.City = theEvent.LocationAddress.City;
                     if (theEvent.LocationAddress.StateProvince != null)
                     {
-                        result.StateProvince = ((belvidex_stateprovince)theEvent.LocationAddress.StateProvince).belvidex_abbreviation_displayvalue;
+                        result.StateProvince = theEvent.LocationAddress.StateProvince.belvidex_abbreviation_displayvalue;
                     }
                     if (theEvent.LocationAddress.Country != null)
                     {
-                        result.Country = ((belvidex_country)theEvent.LocationAddress.Country).belvidex_isoalpha3code_displayvalue;
+                        result.Country = theEvent.LocationAddress.Country.belvidex_isoalpha3code_displayvalue;
                     }
                     result.PostalCode = theEvent.LocationAddress.PostalCode;
                 }

@@ -15,9 +15,8 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
 
 			foreach (var clientService in DefaultSettingsBusinessObject.Current.SystemIntegrationServices)
 			{
-				if (clientService is HigherLogicService
-					&& ((HigherLogicService) clientService).SecurityKey == decryptedSecurityKey)
-					return (HigherLogicService) clientService;
+				if (clientService.SecurityKey == decryptedSecurityKey)
+					return clientService;
 			}
 
 			throw new UnauthorizedAccessException(message);
