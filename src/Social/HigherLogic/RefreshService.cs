@@ -807,7 +807,7 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
                 QueryWrapper groupQuery = new QueryWrapper(CmsUserRoleBusinessObject.CrmEntityTypeName);
                 // Community groups and security roles share one entity and differ only in
                 // belvidex_type; this value selects community groups.
-                groupQuery.AppendFilter(belvidex_cmsuserrole.Fields.belvidex_type, 533470002);
+                groupQuery.AppendFilter(belvidex_cmsuserrole.Fields.belvidex_type, (int)belvidex_cmsuserrole.belvidex_type_value.GROUP);
                 groupQuery.AppendFilter(belvidex_cmsuserrole.Fields.statecode, "Active");
                 return groupQuery.Execute<CmsUserRoleBusinessObject>().ToList();
             }
@@ -819,7 +819,7 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
             {
                 QueryWrapper rolesQuery = new QueryWrapper(belvidex_cmsuserrole.EntityLogicalName);
                 // This belvidex_type value selects security roles.
-                rolesQuery.AppendFilter(belvidex_cmsuserrole.Fields.belvidex_type, 533470001);
+                rolesQuery.AppendFilter(belvidex_cmsuserrole.Fields.belvidex_type, (int)belvidex_cmsuserrole.belvidex_type_value.ROLE);
                 rolesQuery.AppendFilter(belvidex_cmsuserrole.Fields.statecode, "Active");
                 return rolesQuery.Execute<CmsUserRoleBusinessObject>().ToList();
             }
