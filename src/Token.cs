@@ -76,9 +76,9 @@ namespace Belvidex.Applications.Crm.Api
 
     public string Serialize()
     {
-      XmlSerializer xml = new XmlSerializer(typeof(Token), string.Empty);
+      XmlSerializer serializer = new XmlSerializer(typeof(Token), string.Empty);
       StringWriter strings = new StringWriter();
-      xml.Serialize(strings, this);
+      serializer.Serialize(strings, this);
       string serial = strings.ToString();
 
       XmlDocument doc = new XmlDocument();
@@ -90,10 +90,10 @@ namespace Belvidex.Applications.Crm.Api
 
     public static Token Deserialize(string xml)
     {
-      XmlSerializer xml2 = new XmlSerializer(typeof(Token), string.Empty);
+      XmlSerializer serializer = new XmlSerializer(typeof(Token), string.Empty);
       StringReader strings = new StringReader(xml);
 
-      return (Token)xml2.Deserialize(strings);
+      return (Token)serializer.Deserialize(strings);
     }
 
 

@@ -748,19 +748,19 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
             // Identity definitions are tried in descending order of their entity name; the first
             // one whose entity has a record with this Id wins, and that record is initialized with
             // its definition.
-            foreach (var webUserRole in WebsiteUsers.OrderByDescending(u => u.belvidex_userentity))
+            foreach (var userIdentityDefinition in WebsiteUsers.OrderByDescending(u => u.belvidex_userentity))
             {
                 // Definitions with no user entity are skipped, as there is no table to search.
-                if (!string.IsNullOrEmpty(webUserRole.belvidex_userentity))
+                if (!string.IsNullOrEmpty(userIdentityDefinition.belvidex_userentity))
                 {
-                    TopLevelEntityMetadata meta = PlatformContext.Current.MetadataRequestHandler.RetrieveEntityMetadata(webUserRole.belvidex_userentity);
-                    QueryWrapper query = new QueryWrapper(webUserRole.belvidex_userentity, DataRequestExecutionOption.Standard);
+                    TopLevelEntityMetadata meta = PlatformContext.Current.MetadataRequestHandler.RetrieveEntityMetadata(userIdentityDefinition.belvidex_userentity);
+                    QueryWrapper query = new QueryWrapper(userIdentityDefinition.belvidex_userentity, DataRequestExecutionOption.Standard);
                     query.AppendFilter(meta.PrimaryKey, id);
                     CmsUserBusinessObject websiteUser = query.ExecuteFirstOrNull<CmsUserBusinessObject>();
 
                     if (websiteUser != null)
                     {
-                        websiteUser.Initialize(webUserRole);
+                        websiteUser.Initialize(userIdentityDefinition);
                         return websiteUser;
                     }
                 }
@@ -778,7 +778,7 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
             // The loop variable is not used, so the first pass either returns the first cached
             // match or the next passes repeat the same lookup; with no definitions at all, null is
             // returned without a lookup.
-            foreach (var webUserEntityInfo in WebsiteUsers)
+            foreach (var userIdentityDefinition in WebsiteUsers)
             {
                 List<CmsUserBusinessObject> users = AuthenticationCache.Current.RetrieveUsers(userName);
                 if (users.Count > 0)
@@ -794,9 +794,9 @@ namespace Belvidex.Applications.Crm.Api.Social.HigherLogic
             get
             {
                 // Every read of this property runs a new query; nothing is cached between calls.
-                QueryWrapper notificationRolesQuery = new QueryWrapper(CmsUserIdentityDefinitionBusinessObject.CrmEntityTypeName, DataRequestExecutionOption.Standard);
-                notificationRolesQuery.AppendFilter(belvidex_cmsuseridentitydefinition.Fields.statecode, "Active");
-                return notificationRolesQuery.Execute<CmsUserIdentityDefinitionBusinessObject>().ToList();
+                QueryWrapper identityDefinitionsQuery = new QueryWrapper(CmsUserIdentityDefinitionBusinessObject.CrmEntityTypeName, DataRequestExecutionOption.Standard);
+                identityDefinitionsQuery.AppendFilter(belvidex_cmsuseridentitydefinition.Fields.statecode, "Active");
+                return identityDefinitionsQuery.Execute<CmsUserIdentityDefinitionBusinessObject>().ToList();
             }
         }
 
